@@ -53,9 +53,6 @@ public class AllyPlane : MonoBehaviour
 
             Instantiate(bulletPrefab, pos, Quaternion.identity);
             Instantiate(smoke, posO, Quaternion.identity);
-            // The counter is reset here, so the check below sees 0, which is not above 0.1, and
-            // the second volley does not fire.
-            elapsedTime = 0f;
 
             if (elapsedTime > reloadSecond)
             {
@@ -68,6 +65,7 @@ public class AllyPlane : MonoBehaviour
                 elapsedTime = 0f;
                 timeElapsed++;
             }
+            elapsedTime = 0f;
         }
     }
 

@@ -123,10 +123,7 @@ public class AxisShipControl : MonoBehaviour
 
                             Instantiate(bulletPrefab, pos, Quaternion.identity);
                             Instantiate(smoke, posO, Quaternion.identity);
-                            elapsedTime = 0f;
 
-                            // The timer was just reset, so this check sees 0, which is not above
-                            // 0.1, and the extra shot does not fire.
                             if (boughtBullet == true)
                             {
                                 if (elapsedTime > reloadSecond)
@@ -140,6 +137,7 @@ public class AxisShipControl : MonoBehaviour
                                     timeElapsed++;
                                 }
                             }
+                            elapsedTime = 0f;
                         }
                 }
                 else

@@ -35,9 +35,7 @@ public class Bomber : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D other)
     {
-        // Compares the tag against a clone name, so the object's tag must be set to exactly this
-        // string.
-        if (other.gameObject.tag == "Bullet 1(Clone)")
+        if (other.gameObject.name == "Bullet 1(Clone)")
         {
             playerHealth -= (10);
 

@@ -35,7 +35,6 @@ public class BulletPlane : MonoBehaviour
             // There is no reload check, so one bullet and one smoke spawn every frame.
             Vector3 pos = transform.position;
             Vector3 posO = transform.position;
-            elapsedTime = 0f;
 
             pos += new Vector3(0f, -1.2f, 0f);
             posO += new Vector3(-1f, -0.9f, 0f);
@@ -43,8 +42,6 @@ public class BulletPlane : MonoBehaviour
             Instantiate(bulletPrefab, pos, Quaternion.identity);
             Instantiate(smoke, posO, Quaternion.identity);
 
-            // elapsedTime was set to 0 above, so this check fails and the second shot does not
-            // fire.
             if (elapsedTime > reloadSecond)
             {
                 pos += new Vector3(0f, -1.2f, 0f);
@@ -54,6 +51,7 @@ public class BulletPlane : MonoBehaviour
                 elapsedTime = 0f;
                 timeElapsed++;
             }
+            elapsedTime = 0f;
     }
 
     /// <summary>

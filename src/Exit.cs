@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class Exit : MonoBehaviour
 {
-    void NewGameBtn()
+    public void NewGameBtn()
     {
         Application.Quit();
     }

@@ -28,9 +28,7 @@ public class GameControl : MonoBehaviour
     public void AddMoney()
     {
         playerMoney++;
-        // The string holding the amount acts as a custom numeric format, so with money 3 the text
-        // reads "$3".
-        moneyText.text = playerMoney.ToString("$" + playerMoney);
+        moneyText.text = "$" + playerMoney;
 
         SaveMoney();
     }
