@@ -139,19 +139,22 @@ public static class Scenes
         return effect;
     }
 
-    /// <summary>Player's bullets go at the top; below the screen, enemy bullets, then all but allies, then the rest.</summary>
+    /// <summary>
+    /// Player's bullets go anywhere above the screen, where wingmen still fire; below it, enemy
+    /// bullets, then all but allies, then the rest.
+    /// </summary>
     static void Edges()
     {
-        Edge<BulletShredder>(14f, true);
-        Edge<EnemyBulletShredder>(-12f, true);
-        Edge<AllyShredder>(-14f, true);
-        Edge<Shredder>(-16f, false);
+        Edge<BulletShredder>(44f, 60f, true);
+        Edge<EnemyBulletShredder>(-12f, 1f, true);
+        Edge<AllyShredder>(-14f, 1f, true);
+        Edge<Shredder>(-16f, 1f, false);
     }
 
-    static void Edge<T>(float y, bool trigger) where T : MonoBehaviour, new()
+    static void Edge<T>(float y, float height, bool trigger) where T : MonoBehaviour, new()
     {
         var edge = Make(typeof(T).Name, 0, y);
-        Box(edge, 60f, 1f, trigger);
+        Box(edge, 60f, height, trigger);
         edge.AddComponent<T>();
     }
 
