@@ -57,11 +57,8 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-
-        public bool CompareTag(string tag) => gameObject.CompareTag(tag);
 
         internal virtual Component CopyTo(GameObject owner)
         {
