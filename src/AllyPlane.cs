@@ -38,9 +38,7 @@ public class AllyPlane : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Counts frames, not seconds, so with reloadTime 1 it fires every second frame and the
-        // rate depends on frame rate.
-        elapsedTime++;
+        elapsedTime += Time.deltaTime;
         if (elapsedTime > reloadTime)
         {
             Vector3 pos = transform.position;

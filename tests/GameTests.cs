@@ -170,12 +170,14 @@ public class GameTests
         Run(0.1f);
         var wingmen = Named("Wingman(Clone)").ToList();
         Assert.Equal(2, wingmen.Count);
-        Assert.Equal(12, Named("Bullet(Clone)").Count());
+        Assert.Empty(Named("Bullet(Clone)"));
         Put(Meteor, wingmen[1].transform.position);
         Run(0.1f);
         Assert.Empty(Named("Meteor_0(Clone)"));
         Assert.Equal("0", Shown("Score"));
-        Run(7.7f);
+        Run(0.9f);
+        Assert.Equal(6, Named("Bullet(Clone)").Count());
+        Run(6.8f);
         Assert.Equal(2, Named("Wingman(Clone)").Count());
         Run(0.2f);
         Assert.Empty(Named("Wingman(Clone)"));
