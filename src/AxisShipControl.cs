@@ -104,9 +104,9 @@ public class AxisShipControl : MonoBehaviour
             if(touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Began)
             {
                 Vector3 touchPos = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
-                // With factor 10×deltaTime the plane covers about a sixth of the gap each frame at
-                // 60 fps.
-                transform.position = Vector3.Lerp(transform.position, touchPos, 10f * Time.deltaTime);
+                // With playerSpeed 10 and deltaTime the plane covers about a sixth of the gap each
+                // frame at 60 fps.
+                transform.position = Vector3.Lerp(transform.position, touchPos, playerSpeed * Time.deltaTime);
 
                     // Firing happens only while the finger is down and moving or just landed; a
                     // still finger does not shoot.
