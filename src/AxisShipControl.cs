@@ -15,7 +15,7 @@ public class AxisShipControl : MonoBehaviour
     public GameObject smoke;
     bool dragging = false;
     private float elapsedTime;
-    private int timeElapsed;
+    private int shotCount;
     public float playerSpeed = 10f;
     public float reloadTime = 1f;
     public float reloadSecond = .1f;
@@ -134,7 +134,7 @@ public class AxisShipControl : MonoBehaviour
                                     Instantiate(bulletPrefab, pos, Quaternion.identity);
                                     Instantiate(smoke, posO, Quaternion.identity);
                                     elapsedTime = 0f;
-                                    timeElapsed++;
+                                    shotCount++;
                                 }
                             }
                             elapsedTime = 0f;
@@ -159,13 +159,13 @@ public class AxisShipControl : MonoBehaviour
                         Instantiate(bulletPrefab, pos, Quaternion.identity);
                         Instantiate(smoke, posO, Quaternion.identity);
                         elapsedTime = 0f;
-                        timeElapsed++;
+                        shotCount++;
 
                         // After 40 rapid shots, about 4 seconds of continuous firing, normal fire
                         // returns.
-                        if (timeElapsed == 40)
+                        if (shotCount == 40)
                         {
-                            timeElapsed = 0;
+                            shotCount = 0;
                             gunPowerUp = false;
                         }
                     }
