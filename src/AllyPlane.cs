@@ -42,24 +42,24 @@ public class AllyPlane : MonoBehaviour
         if (elapsedTime > reloadTime)
         {
             Vector3 pos = transform.position;
-            Vector3 posT = transform.position;
-            Vector3 posO = transform.position;
+            Vector3 sidePos = transform.position;
+            Vector3 smokePos = transform.position;
 
             pos += new Vector3(0f, 1.2f, 0f);
-            posT += new Vector3(1, 2.2f, 0f);
-            posO += new Vector3(-1f, 0.9f, 0f);
+            sidePos += new Vector3(1, 2.2f, 0f);
+            smokePos += new Vector3(-1f, 0.9f, 0f);
 
             Instantiate(bulletPrefab, pos, Quaternion.identity);
-            Instantiate(smoke, posO, Quaternion.identity);
+            Instantiate(smoke, smokePos, Quaternion.identity);
 
             if (elapsedTime > reloadSecond)
             {
                 pos += new Vector3(0f, 1.2f, 0f);
-                posO += new Vector3(-1f, 0.9f, 0f);
-                posT += new Vector3(1, 1f, 0f);
+                smokePos += new Vector3(-1f, 0.9f, 0f);
+                sidePos += new Vector3(1, 1f, 0f);
                 Instantiate(bulletPrefab, pos, Quaternion.identity);
-                Instantiate(bulletPrefab, posT, Quaternion.identity);
-                Instantiate(smoke, posO, Quaternion.identity);
+                Instantiate(bulletPrefab, sidePos, Quaternion.identity);
+                Instantiate(smoke, smokePos, Quaternion.identity);
                 elapsedTime = 0f;
                 timeElapsed++;
             }

@@ -116,13 +116,13 @@ public class AxisShipControl : MonoBehaviour
                         if (elapsedTime > reloadTime)
                         {
                             Vector3 pos = transform.position;
-                            Vector3 posO = transform.position;
+                            Vector3 smokePos = transform.position;
 
                             pos += new Vector3(0f, 1.2f, 0f);
-                            posO += new Vector3(-1f, 0.9f, 0f);
+                            smokePos += new Vector3(-1f, 0.9f, 0f);
 
                             Instantiate(bulletPrefab, pos, Quaternion.identity);
-                            Instantiate(smoke, posO, Quaternion.identity);
+                            Instantiate(smoke, smokePos, Quaternion.identity);
 
                             if (boughtBullet == true)
                             {
@@ -130,9 +130,9 @@ public class AxisShipControl : MonoBehaviour
                                 {
                                     planeGuns.PlayOneShot(planeStrafing, .8f);
                                     pos += new Vector3(0f, 1.2f, 0f);
-                                    posO += new Vector3(-1f, 0.9f, 0f);
+                                    smokePos += new Vector3(-1f, 0.9f, 0f);
                                     Instantiate(bulletPrefab, pos, Quaternion.identity);
-                                    Instantiate(smoke, posO, Quaternion.identity);
+                                    Instantiate(smoke, smokePos, Quaternion.identity);
                                     elapsedTime = 0f;
                                     shotCount++;
                                 }
@@ -151,13 +151,13 @@ public class AxisShipControl : MonoBehaviour
                         planeGuns.PlayOneShot(planeStrafing, .8f);
 
                         Vector3 pos = transform.position;
-                        Vector3 posO = transform.position;
+                        Vector3 smokePos = transform.position;
 
                         pos += new Vector3(0f, 1.2f, 0f);
-                        posO += new Vector3(-1f, 0.9f, 0f);
+                        smokePos += new Vector3(-1f, 0.9f, 0f);
 
                         Instantiate(bulletPrefab, pos, Quaternion.identity);
-                        Instantiate(smoke, posO, Quaternion.identity);
+                        Instantiate(smoke, smokePos, Quaternion.identity);
                         elapsedTime = 0f;
                         shotCount++;
 

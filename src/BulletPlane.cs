@@ -34,20 +34,20 @@ public class BulletPlane : MonoBehaviour
         
             // There is no reload check, so one bullet and one smoke spawn every frame.
             Vector3 pos = transform.position;
-            Vector3 posO = transform.position;
+            Vector3 smokePos = transform.position;
 
             pos += new Vector3(0f, -1.2f, 0f);
-            posO += new Vector3(-1f, -0.9f, 0f);
+            smokePos += new Vector3(-1f, -0.9f, 0f);
 
             Instantiate(bulletPrefab, pos, Quaternion.identity);
-            Instantiate(smoke, posO, Quaternion.identity);
+            Instantiate(smoke, smokePos, Quaternion.identity);
 
             if (elapsedTime > reloadSecond)
             {
                 pos += new Vector3(0f, -1.2f, 0f);
-                posO += new Vector3(-1f, -0.9f, 0f);
+                smokePos += new Vector3(-1f, -0.9f, 0f);
                 Instantiate(bulletPrefab, pos, Quaternion.identity);
-                Instantiate(smoke, posO, Quaternion.identity);
+                Instantiate(smoke, smokePos, Quaternion.identity);
                 elapsedTime = 0f;
                 timeElapsed++;
             }
