@@ -18,10 +18,9 @@ public class Bomber : MonoBehaviour
 
         elapsedTime += Time.deltaTime;
 
-        // Touch position is read but not used; any touch is enough to fire.
+        // Any touch is enough to fire.
         if (Input.touchCount >= 1)
         {
-            Touch touch = Input.GetTouch(0);
                             if (elapsedTime > reloadTime )
                             {
                                 Vector3 pos = transform.position;
