@@ -60,7 +60,6 @@ public class AllyPlane : MonoBehaviour
                 Instantiate(bulletPrefab, pos, Quaternion.identity);
                 Instantiate(bulletPrefab, sidePos, Quaternion.identity);
                 Instantiate(smoke, smokePos, Quaternion.identity);
-                elapsedTime = 0f;
                 timeElapsed++;
             }
             elapsedTime = 0f;

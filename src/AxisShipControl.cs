@@ -133,7 +133,6 @@ public class AxisShipControl : MonoBehaviour
                                     smokePos += new Vector3(-1f, 0.9f, 0f);
                                     Instantiate(bulletPrefab, pos, Quaternion.identity);
                                     Instantiate(smoke, smokePos, Quaternion.identity);
-                                    elapsedTime = 0f;
                                     shotCount++;
                                 }
                             }
