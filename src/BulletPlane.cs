@@ -32,7 +32,8 @@ public class BulletPlane : MonoBehaviour
     {
         elapsedTime++;
         
-            // There is no reload check, so one bullet and one smoke spawn every frame.
+            // There is no reload check: the frame count is above reloadSecond every frame, so two
+            // bullets and two smokes spawn each frame.
             Vector3 pos = transform.position;
             Vector3 smokePos = transform.position;
 
